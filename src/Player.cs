@@ -149,8 +149,8 @@ public class Player : MonoBehaviour {
 		if(other.gameObject.tag == "coin")
 		{
 			other.gameObject.SetActive(false);
-			// Each coin adds 2 to the saved PlayerEarning total straight away.
-			PlayerPrefs.SetInt ("PlayerEarning",PlayerPrefs.GetInt("PlayerEarning") + 2 );
+			// Each coin adds 2 to the saved LevelEarning total straight away.
+			PlayerPrefs.SetInt ("LevelEarning",PlayerPrefs.GetInt("LevelEarning") + 2 );
 		}
 	}
 }

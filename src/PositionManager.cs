@@ -46,9 +46,8 @@ public class PositionManager : MonoBehaviour {
     //postion as per vehicle progress.....
     public void Position()
     {
-        // Starts at 5 and counts down once for each car behind the player, so this assumes five
-        // cars in total.
-        int point = 5;
+        // Starts at the number of cars and counts down once for each car behind the player.
+        int point = carObjects.Length;
         int a = carObjects[0].gameObject.GetComponent<Cars>().totalCheckPointPassed;
         float d = carObjects[0].gameObject.GetComponent<Cars>().distance;
 

@@ -43,11 +43,10 @@ public class SceneManager : MonoBehaviour {
 	void Start () {
 		if (mode == "drift") 
 		{
-			// drift is static and is only set to true here, so it stays true in later scenes of
-			// the same session.
 			drift = true;
 			RCCSettings.behaviorType = RCC_Settings.BehaviorType.Drift;
 		} else {
+			drift = false;
 			RCCSettings.behaviorType = RCC_Settings.BehaviorType.Racing;
 		}
 		Time.timeScale = 1f;

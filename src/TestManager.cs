@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Garage screen: steps through the cars, shows stats and price, and buys or selects a car using
-/// saved RaceEarning.
+/// saved LevelEarning.
 /// </summary>
 public class TestManager : MonoBehaviour {
     
@@ -35,21 +35,18 @@ public class TestManager : MonoBehaviour {
 		previous = false;
 		right = 100f;
 		left = 20f;
-		// Every saved key is wiped on each visit to the garage, including earnings, owned cars and
-		// the chosen vehicle.
-		PlayerPrefs.DeleteAll();
 		CarPrice.gameObject.active = false;
 		CurrentVehCount = 0;
 		BuyVehicle.gameObject.active = false;
 		LockOnVehicles.gameObject.active = false;
 		// The price shown is worked out from this start as you browse: each next step adds 3000
-		// and each previous step subtracts 2000, so it depends on the browsing path.
+		// and each previous step takes it off again.
 		VehiclePrice =2000;
 	}
 	// Update is called once per frame
 	void Update () 
 	{
-		TotalEarning.text = string.Empty + PlayerPrefs.GetInt ("RaceEarning") + " $";
+		TotalEarning.text = string.Empty + PlayerPrefs.GetInt ("LevelEarning") + " $";
 	}
 
 	//on click of next, previously and done Buttons
@@ -83,7 +80,7 @@ public class TestManager : MonoBehaviour {
 				CurrentVehCount = CurrentVehCount - 1;
 				vehicleStats [CurrentVehCount].gameObject.SetActive (true);
 				StartCoroutine (Left ());
-				VehiclePrice = VehiclePrice-2000;
+				VehiclePrice = VehiclePrice-3000;
 				CarPrice.text = string.Empty + VehiclePrice + " $";
 			}
 		}
@@ -122,9 +119,9 @@ public class TestManager : MonoBehaviour {
 
 	//clicking of Buy Buttons
 	public void OnBuyClick(){
-		// A purchase takes the price from RaceEarning and unlocks one more car index.
-		if (PlayerPrefs.GetInt ("RaceEarning") >= VehiclePrice) {
-			PlayerPrefs.SetInt ("RaceEarning", (PlayerPrefs.GetInt ("RaceEarning") - VehiclePrice));
+		// A purchase takes the price from LevelEarning and unlocks one more car index.
+		if (PlayerPrefs.GetInt ("LevelEarning") >= VehiclePrice) {
+			PlayerPrefs.SetInt ("LevelEarning", (PlayerPrefs.GetInt ("LevelEarning") - VehiclePrice));
 			PlayerPrefs.SetInt("ActiveVehicles",PlayerPrefs.GetInt("ActiveVehicles")+1);
 			CarPrice.gameObject.active = false;
 			BuyVehicle.gameObject.active = false;

@@ -57,28 +57,38 @@ public class GarageTests : SceneTest {
 	}
 
 	[Fact]
-	public void TestManagerBrowsesPricesAndSelects () {
+	public void TestManagerBrowsesPricesBuysAndSelects () {
+		PlayerPrefs.SetInt ("LevelEarning", 6000);
 		TestManager garage = Scenes.TestGarage ();
 		Engine.Frame (0.1f);
+		Assert.Equal ("6000 $", garage.TotalEarning.text);
 		garage.OnClickNext ();
 		garage.OnClickNext ();
 		Assert.Equal (1, garage.CurrentVehCount);
 		Assert.Equal ("5000 $", garage.CarPrice.text);
 		Scenes.Frames (1.1f);
 		Assert.Equal (290f, garage.VehicleParent.transform.localEulerAngles.y, 1);
+		garage.OnClickPrevious ();
+		Scenes.Frames (1.1f);
+		garage.OnClickNext ();
+		Scenes.Frames (1.1f);
+		Assert.Equal ("5000 $", garage.CarPrice.text);
 
 		garage.ButtonsOnVehicleChange ();
 		Assert.True (garage.BuyVehicle.gameObject.activeSelf);
 		garage.OnBuyClick ();
+		Assert.Equal (1000, PlayerPrefs.GetInt ("LevelEarning"));
+		Assert.True (garage.SelectVehicle.gameObject.activeSelf);
+		garage.OnSelectClick ();
+		Assert.Equal (1, PlayerPrefs.GetInt ("vehicleNum"));
+		Assert.Equal ("ModeSelection", Application.levelAskedFor);
+
+		garage.OnClickNext ();
+		garage.ButtonsOnVehicleChange ();
+		garage.OnBuyClick ();
 		Assert.True (garage.FailedPanel.activeSelf);
 		garage.GotNoMoney ();
 		Assert.False (garage.FailedPanel.activeSelf);
-
-		garage.OnClickPrevious ();
-		Scenes.Frames (1.1f);
-		garage.OnSelectClick ();
-		Assert.Equal (0, PlayerPrefs.GetInt ("vehicleNum"));
-		Assert.Equal ("ModeSelection", Application.levelAskedFor);
 		garage.onClickBack ();
 		Assert.Equal ("mainScene", Application.levelAskedFor);
 		Assert.True (garage.Loading.activeSelf);

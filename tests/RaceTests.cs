@@ -32,6 +32,10 @@ public class RaceTests : SceneTest {
 		Assert.False (race.player.GetComponent<Rigidbody> ().isKinematic);
 		Scenes.Frames (1.1f);
 		Assert.False (countdown.gameObject.activeSelf);
+
+		race = StartRace ("racing");
+		Assert.Equal (RCC_Settings.BehaviorType.Racing, RCC_Settings.Instance.behaviorType);
+		Assert.False (race.player.GetComponent<Player> ().DriftBar.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -100,7 +104,7 @@ public class RaceTests : SceneTest {
 
 		Scenes.Touch (player, race.coin);
 		Assert.False (race.coin.activeSelf);
-		Assert.Equal (2, PlayerPrefs.GetInt ("PlayerEarning"));
+		Assert.Equal (2, PlayerPrefs.GetInt ("LevelEarning"));
 
 		Scenes.Hit (player, race.hurdle);
 		Assert.False (race.hurdle.activeSelf);
@@ -127,6 +131,11 @@ public class RaceTests : SceneTest {
 		Assert.Equal ("Position: 5", race.positions.position.text);
 		Scenes.Drive (race.player, 1f);
 		Scenes.Drive (race.player, 0.5f);
+		Scenes.Frames (0.2f);
+		Assert.Equal ("Position: 1", race.positions.position.text);
+
+		race = Scenes.Race ();
+		race.positions.carObjects = new [] { race.player, race.enemies [0], race.enemies [1], race.enemies [2] };
 		Scenes.Frames (0.2f);
 		Assert.Equal ("Position: 1", race.positions.position.text);
 	}
