@@ -121,11 +121,14 @@ public class SceneManager : MonoBehaviour {
 	//clickScoreBoard HomeButton
 	public void onHomeclick()
 	{
+		Loading.gameObject.SetActive (true);
+		Application.LoadLevel ("mainScene");
 	}
 	// next level raceClick
 	public void onNextLevelClick()
 	{ 
 		Loading.gameObject.SetActive (true);
+		Application.LoadLevel (Application.loadedLevel + 1);
 	}
 	//click Done Button  
 	public void onDoneclick()

@@ -127,7 +127,8 @@ public class elimination : MonoBehaviour {
 
     void off()
     {
-
+        LapNumberText.gameObject.SetActive(false);
+        Position.gameObject.SetActive(false);
     }
 
 

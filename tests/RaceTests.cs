@@ -59,6 +59,12 @@ public class RaceTests : SceneTest {
 		Assert.Equal (ads + 1, UnityAdsHelper.requests);
 		race.manager.onRestartClick ();
 		Assert.Equal ("3", Application.levelAskedFor);
+		race.manager.onNextLevelClick ();
+		Assert.Equal ("4", Application.levelAskedFor);
+		Application.levelAskedFor = null;
+		race.manager.Loading.gameObject.SetActive (false);
+		race.manager.onHomeclick ();
+		Assert.Equal ("mainScene", Application.levelAskedFor);
 		Assert.True (race.manager.Loading.gameObject.activeSelf);
 	}
 
@@ -166,6 +172,9 @@ public class RaceTests : SceneTest {
 		Lap (all);
 		Assert.Equal ("Lap Number1", race.lapLine.LapNumberText.text);
 		Assert.True (race.lapLine.LapNumberText.gameObject.activeSelf);
+		Scenes.Frames (2.1f);
+		Assert.False (race.lapLine.LapNumberText.gameObject.activeSelf);
+		Assert.False (race.lapLine.Position.gameObject.activeSelf);
 		Lap (all);
 		Assert.False (race.enemies [3].activeSelf);
 		Assert.Equal (2, race.lapLine.CurrentLap);
