@@ -56,10 +56,13 @@ public class newPosition : MonoBehaviour {
 		finish = new FinishLine (); // Storing the addresss of the FinishLine class into a field so it can access it
 		playerCar = 0; // Setting playerCar = 0. This is neccesary to spawn player vehicle into race
 		carObjects [0] = PlayerCar [playerCar]; // Spawning player vehicle
+		toSort = new int[raceData.numberOfRacers [raceData.raceNumber]];
+		toSort2 = new float[raceData.numberOfRacers [raceData.raceNumber]];
 	}
 
 
 	public void Update () { // Checks per frame
+		calculatePosition ();
 		// Shown as position over the current race's racer count.
 		managerReference.playerPositionText.text = racerInfo [0].position.ToString() + "/" + raceData.numberOfRacers [raceData.raceNumber].ToString();  // displays the player's position
 		managerReference.playerLapText.text = "Lap     " + racerInfo [0].lap.ToString() + " / " + raceData.raceLaps [raceData.raceNumber].ToString (); // displays the player's lap count
@@ -68,7 +71,9 @@ public class newPosition : MonoBehaviour {
 
 	void calculatePosition(){ // Function that scores every racer and writes the position list
 		for (int i = 0; i < racerInfo.Length; i++) { // calculates score until checkpoints
-			
+			Cars progress = racerInfo [i].racer.GetComponent<Cars> ();
+			racerInfo [i].positionScore = progress.totalCheckPointPassed;
+			racerInfo [i].currentWaypoint = progress.GetNextCheckPoint ();
 			racerInfo [i].checkpointDistance = Vector3.Distance (racerInfo [i].racer.transform.position, racerInfo [i].currentWaypoint.position);
 			// Distance is scaled by 500 and squared as a penalty: 250 units gives -0.25, and 1000
 			// units gives -4.
@@ -93,6 +98,11 @@ public class newPosition : MonoBehaviour {
 
 		for (int j = 0; j < raceData.numberOfRacers[raceData.raceNumber]; j++) {
 			toSort2 [j] = racerInfo [j].totalScore;
+		}
+		// Highest score first: each racer's position is its rank, from 1.
+		int rank = 1;
+		foreach (int j in Enumerable.Range (0, toSort2.Length).OrderByDescending (racer => toSort2 [racer])) {
+			racerInfo [j].position = rank++;
 		}
 	}
 

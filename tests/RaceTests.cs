@@ -147,6 +147,22 @@ public class RaceTests : SceneTest {
 	}
 
 	[Fact]
+	public void StandingsFollowTheRacers () {
+		Race race = StartRace ();
+		foreach (GameObject enemy in race.enemies) {
+			Scenes.Drive (enemy, 1f);
+		}
+		Scenes.Frames (0.2f);
+		Assert.Equal ("5/5", race.hud.playerPositionText.text);
+		Assert.Equal ("5   You", race.hud.positionText [4].text);
+		Scenes.Drive (race.player, 1f);
+		Scenes.Drive (race.player, 1f);
+		Scenes.Frames (0.2f);
+		Assert.Equal ("1/5", race.hud.playerPositionText.text);
+		Assert.Equal ("1   You", race.hud.positionText [0].text);
+	}
+
+	[Fact]
 	public void FencesTakeTheOldFencesPlaces () {
 		Race race = StartRace ();
 		for (int i = 0; i < race.oldFences.Length; i++) {
