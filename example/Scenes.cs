@@ -12,7 +12,6 @@ public class Race {
 	public Transform[] checkPoints = new Transform [4];
 	public elimination lapLine;
 	public PositionManager positions;
-	public newPosition standings;
 	public ManagerReference hud;
 	public GameObject gas, coin, hurdle;
 	public GameObject[] oldFences = new GameObject [2], newFences = new GameObject [2];
@@ -174,15 +173,15 @@ public static class Scenes {
 		race.hud.playerPositionText = Make<Text> ("PlayerPosition");
 		race.hud.playerLapText = Make<Text> ("PlayerLap");
 		race.hud.positionText = new Text [racers.Length];
-		race.standings = Make<newPosition> ("Standings");
-		race.standings.raceData = data;
-		race.standings.managerReference = race.hud;
-		race.standings.PlayerCar = race.players;
-		race.standings.carObjects = (GameObject[])racers.Clone ();
-		race.standings.racerInfo = new RacerInfo [racers.Length];
+		newPosition standings = Make<newPosition> ("Standings");
+		standings.raceData = data;
+		standings.managerReference = race.hud;
+		standings.PlayerCar = race.players;
+		standings.carObjects = (GameObject[])racers.Clone ();
+		standings.racerInfo = new RacerInfo [racers.Length];
 		for (int i = 0; i < racers.Length; i++) {
 			race.hud.positionText [i] = Make<Text> ("Standing " + (i + 1));
-			race.standings.racerInfo [i] = new RacerInfo { racerName = i == 0 ? "You" : "Enemy " + (i - 1), racer = i == 0 ? race.player : racers [i] };
+			standings.racerInfo [i] = new RacerInfo { racerName = i == 0 ? "You" : "Enemy " + (i - 1), racer = i == 0 ? race.player : racers [i] };
 		}
 
 		for (int i = 0; i < race.oldFences.Length; i++) {

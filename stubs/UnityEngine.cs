@@ -87,7 +87,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 
 		public T GetComponent<T> () where T : class
 		{
@@ -280,11 +279,6 @@ namespace UnityEngine
 		public static float Distance (Vector3 a, Vector3 b)
 		{
 			return System.Numerics.Vector3.Distance (a.N, b.N);
-		}
-
-		public override string ToString ()
-		{
-			return string.Format ("({0:0.0}, {1:0.0}, {2:0.0})", x, y, z);
 		}
 	}
 

@@ -128,38 +128,26 @@ public class RaceTests : SceneTest {
 	}
 
 	[Fact]
-	public void PositionFollowsCheckpointsThenDistance () {
+	public void PositionAndStandingsFollowTheRacers () {
 		Race race = StartRace ();
 		foreach (GameObject enemy in race.enemies) {
 			Scenes.Drive (enemy, 1f);
 		}
 		Scenes.Frames (0.2f);
 		Assert.Equal ("Position: 5", race.positions.position.text);
+		Assert.Equal ("5/5", race.hud.playerPositionText.text);
+		Assert.Equal ("5   You", race.hud.positionText [4].text);
 		Scenes.Drive (race.player, 1f);
 		Scenes.Drive (race.player, 0.5f);
 		Scenes.Frames (0.2f);
 		Assert.Equal ("Position: 1", race.positions.position.text);
+		Assert.Equal ("1/5", race.hud.playerPositionText.text);
+		Assert.Equal ("1   You", race.hud.positionText [0].text);
 
 		race = Scenes.Race ();
 		race.positions.carObjects = new [] { race.player, race.enemies [0], race.enemies [1], race.enemies [2] };
 		Scenes.Frames (0.2f);
 		Assert.Equal ("Position: 1", race.positions.position.text);
-	}
-
-	[Fact]
-	public void StandingsFollowTheRacers () {
-		Race race = StartRace ();
-		foreach (GameObject enemy in race.enemies) {
-			Scenes.Drive (enemy, 1f);
-		}
-		Scenes.Frames (0.2f);
-		Assert.Equal ("5/5", race.hud.playerPositionText.text);
-		Assert.Equal ("5   You", race.hud.positionText [4].text);
-		Scenes.Drive (race.player, 1f);
-		Scenes.Drive (race.player, 1f);
-		Scenes.Frames (0.2f);
-		Assert.Equal ("1/5", race.hud.playerPositionText.text);
-		Assert.Equal ("1   You", race.hud.positionText [0].text);
 	}
 
 	[Fact]
