@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Goes once through the garage, a drift race and back to the garage, printing the screen after each step.
+/// Goes once through the garage, a drift race, back to the garage and the test garage, printing the screen after each step.
 /// </summary>
 public static class Program {
 	public static void Main () {
@@ -80,5 +80,18 @@ public static class Program {
 		garage.OnBuyClick ();
 		Scenes.Frames (0.1f);
 		Scenes.Show ("Garage: Next, Buy");
+
+		TestManager testGarage = Scenes.TestGarage ();
+		Scenes.Frames (0.1f);
+		Scenes.Show ("Test garage");
+		for (int car = 1; car <= 2; car++) {
+			testGarage.OnClickNext ();
+			testGarage.ButtonsOnVehicleChange ();
+			Scenes.Frames (1.1f);
+			Scenes.Show ("Test garage: Next");
+		}
+		testGarage.OnBuyClick ();
+		Scenes.Frames (0.1f);
+		Scenes.Show ("Test garage: Buy");
 	}
 }
