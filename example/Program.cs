@@ -47,8 +47,9 @@ public static class Program {
 		}
 		Scenes.Touch (player, race.gas);
 		Scenes.Touch (player, race.coin);
-		Scenes.Frames (0.1f);
-		Scenes.Show ("Gas and coin picked up");
+		Scenes.Hit (player, race.hurdle);
+		Scenes.Frames (1.1f);
+		Scenes.Show ("Gas and coin picked up, a hurdle hit");
 		race.manager.onPauseclick ();
 		Scenes.Frames (2f);
 		Scenes.Show ("Pause, two seconds");
