@@ -70,6 +70,11 @@ public static class Program {
 			Scenes.Frames (2f);
 			Scenes.Show ("Two seconds later");
 		}
+		// The winner drives on over the line once more.
+		for (int checkPoint = 0; checkPoint < 4; checkPoint++) {
+			Scenes.Drive (player, 1f);
+		}
+		Scenes.Show ("Winner drives one more lap");
 		race.manager.onHomeclick ();
 		Scenes.Show ("Home");
 

@@ -62,7 +62,7 @@ public class elimination : MonoBehaviour {
 
                     if (other.gameObject.tag == "MyCar")
                     {
-                         if (allowedVehicle <= 1)
+                         if (allowedVehicle <= 1 && !WinnerPanel.activeSelf)
                             {
                                 WinnerPanel.gameObject.SetActive(true);
                                 PlayerPrefs.SetInt("LevelEarning", PlayerPrefs.GetInt("LevelEarning") + 1000);
@@ -84,8 +84,8 @@ public class elimination : MonoBehaviour {
 
                 }
             // Only the first car to cross after the flag is set is removed, and the flag clears at
-            // once.
-            if (eliminate == true)
+            // once. A player who has already won is not removed.
+            if (eliminate == true && !(other.gameObject.tag == "MyCar" && WinnerPanel.activeSelf))
             {
                  
                     eliminate = false;

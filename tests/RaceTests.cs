@@ -190,6 +190,11 @@ public class RaceTests : SceneTest {
 		Assert.True (race.enemies [0].activeSelf);
 		Assert.Equal (1000, PlayerPrefs.GetInt ("LevelEarning"));
 		Assert.Equal (1000, PlayerPrefs.GetInt ("drift"));
+		Lap (race.player, race.enemies [0], race.player);
+		Assert.True (race.player.activeSelf);
+		Assert.False (race.enemies [0].activeSelf);
+		Assert.False (race.lapLine.eliminationPanel.activeSelf);
+		Assert.Equal (1000, PlayerPrefs.GetInt ("LevelEarning"));
 
 		race = StartRace ();
 		int ads = UnityAdsHelper.requests;
