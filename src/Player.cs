@@ -39,7 +39,7 @@ public class Player : MonoBehaviour {
 	{
 		// The car only moves while the race is running; otherwise its rigidbody is made kinematic
 		// so it stays frozen during the countdown and when fuel runs out.
-		if (FinishLine.runnning)
+		if (FinishLine.running)
 		{
 		gameObject.GetComponent<Rigidbody> ().isKinematic = false;
 
@@ -71,7 +71,7 @@ public class Player : MonoBehaviour {
 				// Running past the last cell ends the race and shows the fuel panel.
 				if (CurrentGasIndex > Gas.Length - 1)
 				{
-					FinishLine.runnning = false;
+					FinishLine.running = false;
 					FuelPanel.gameObject.SetActive(true);
 				}
 			}

@@ -81,7 +81,7 @@ public class SceneManager : MonoBehaviour {
 			// Runs every frame after time reaches 0, so turnoff is scheduled again and again; the
 			// label hides one second after the first call.
 			Invoke ("turnoff", 1f);
-			if (FinishLine.runnning) {
+			if (FinishLine.running) {
 				countdowntime.text = "GO...";
 				Invoke ("turnoff", 1);
 			}
@@ -100,7 +100,7 @@ public class SceneManager : MonoBehaviour {
 	{
 		Time.timeScale = 1f;
 		// Continue also starts the race, even if the pause began before the countdown finished.
-		FinishLine.runnning = true;
+		FinishLine.running = true;
 		PausePanel.gameObject.SetActive (false);
 	}
 
@@ -163,7 +163,7 @@ public class SceneManager : MonoBehaviour {
 			countdowntime.color = Color.green;
 			// Stops the repeating countdown after the last tick, which is what starts the race.
 			CancelInvoke ();
-			FinishLine.runnning = true;
+			FinishLine.running = true;
 			Pause.gameObject.SetActive (true);
 		}
 		count.GetComponent<Animation>().Play("CountDownTime");

@@ -94,7 +94,7 @@ public class elimination : MonoBehaviour {
                     {
                         UnityAdsHelper.ShowAd();
                         eliminationPanel.gameObject.SetActive(true);
-						FinishLine.runnning = false;
+						FinishLine.running = false;
                     }
 
                     other.gameObject.SetActive(false);

@@ -7,7 +7,7 @@ using Xunit;
 public class SceneTest {
 	public SceneTest () {
 		PlayerPrefs.DeleteAll ();
-		FinishLine.runnning = false;
+		FinishLine.running = false;
 	}
 
 	// Builds the race with the player in car 1 and runs it past the countdown's GO.

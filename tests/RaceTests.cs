@@ -24,10 +24,10 @@ public class RaceTests : SceneTest {
 		Assert.Equal ("2", countdown.text);
 		Assert.Equal (Color.yellow, countdown.color);
 		Assert.Equal ("CountDownTime", countdown.GetComponent<Animation> ().played);
-		Assert.False (FinishLine.runnning);
+		Assert.False (FinishLine.running);
 		Scenes.Frames (6f);
 		Assert.Equal ("GO...", countdown.text);
-		Assert.True (FinishLine.runnning);
+		Assert.True (FinishLine.running);
 		Assert.True (race.manager.Pause.gameObject.activeSelf);
 		Assert.False (race.player.GetComponent<Rigidbody> ().isKinematic);
 		Scenes.Frames (1.1f);
@@ -48,7 +48,7 @@ public class RaceTests : SceneTest {
 		Scenes.Frames (10f);
 		Assert.Equal ("3", race.manager.countdowntime.text);
 		race.manager.onContinueClick ();
-		Assert.True (FinishLine.runnning);
+		Assert.True (FinishLine.running);
 		Assert.False (race.manager.PausePanel.activeSelf);
 		Scenes.Frames (9f);
 		Assert.Equal ("GO...", race.manager.countdowntime.text);
@@ -93,7 +93,7 @@ public class RaceTests : SceneTest {
 		Assert.False (meters.FuelPanel.activeSelf);
 		Scenes.Frames (10f);
 		Assert.True (meters.FuelPanel.activeSelf);
-		Assert.False (FinishLine.runnning);
+		Assert.False (FinishLine.running);
 		Assert.True (player.GetComponent<Rigidbody> ().isKinematic);
 	}
 
@@ -203,7 +203,7 @@ public class RaceTests : SceneTest {
 		Lap (race.player);
 		Assert.False (race.player.activeSelf);
 		Assert.True (race.lapLine.eliminationPanel.activeSelf);
-		Assert.False (FinishLine.runnning);
+		Assert.False (FinishLine.running);
 		Assert.Equal (ads + 1, UnityAdsHelper.requests);
 	}
 }
