@@ -76,7 +76,7 @@ public class SceneManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		countdowntime.text = string.Empty + time + string.Empty;
+		countdowntime.text = "" + time;
 		if (time <= 0f) {
 			// Runs every frame after time reaches 0, so turnoff is scheduled again and again; the
 			// label hides one second after the first call.

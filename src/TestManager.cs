@@ -46,7 +46,7 @@ public class TestManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		TotalEarning.text = string.Empty + PlayerPrefs.GetInt ("LevelEarning") + " $";
+		TotalEarning.text = "" + PlayerPrefs.GetInt ("LevelEarning") + " $";
 	}
 
 	//on click of next, previously and done Buttons
@@ -64,7 +64,7 @@ public class TestManager : MonoBehaviour {
 				vehicleStats [CurrentVehCount].gameObject.SetActive (true);
 				StartCoroutine (Right ());
 				VehiclePrice = VehiclePrice+3000;
-				CarPrice.text = string.Empty + VehiclePrice + " $";
+				CarPrice.text = "" + VehiclePrice + " $";
 			}
 		}
 	}
@@ -81,7 +81,7 @@ public class TestManager : MonoBehaviour {
 				vehicleStats [CurrentVehCount].gameObject.SetActive (true);
 				StartCoroutine (Left ());
 				VehiclePrice = VehiclePrice-3000;
-				CarPrice.text = string.Empty + VehiclePrice + " $";
+				CarPrice.text = "" + VehiclePrice + " $";
 			}
 		}
 	}
