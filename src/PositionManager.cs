@@ -48,17 +48,17 @@ public class PositionManager : MonoBehaviour {
     {
         // Starts at the number of cars and counts down once for each car behind the player.
         int point = carObjects.Length;
-        int a = carObjects[0].gameObject.GetComponent<Cars>().totalCheckPointPassed;
-        float d = carObjects[0].gameObject.GetComponent<Cars>().distance;
+        int playerCheckPoints = carObjects[0].gameObject.GetComponent<Cars>().totalCheckPointPassed;
+        float playerDistance = carObjects[0].gameObject.GetComponent<Cars>().distance;
 
         for (int i = 1; i < carObjects.Length; i++) 
         {
-            if (a>carObjects[i].gameObject.GetComponent<Cars>().totalCheckPointPassed) 
+            if (playerCheckPoints>carObjects[i].gameObject.GetComponent<Cars>().totalCheckPointPassed) 
             {
                 point = point - 1;
 
             }
-            else if (a == carObjects[i].gameObject.GetComponent<Cars>().totalCheckPointPassed)
+            else if (playerCheckPoints == carObjects[i].gameObject.GetComponent<Cars>().totalCheckPointPassed)
             {
                 
                 // On equal checkpoints, a smaller GetCarDistance for the player counts as being
